@@ -547,7 +547,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          int wd2 = wi1; wi1 = 0;
          Cx(this.CxI, this.CxIE); Cx(this.CxJ, this.CxJE); Cx(this.CxK, this.CxKE); Cx(this.CxL, this.CxLE);
          // The client must fit the widest of the three checkbox rows.
-         width = Math.Max(width, Math.Max(wi1, Math.Max(wd1, wd2)) + mrgn1);
+         width = Math.Max(width, this.LaMsgA.Left + Math.Max(wi1, Math.Max(wd1, wd2)) + mrgn1);
          void Cx(CheckBox eh, bool ei) {
             // A hidden checkbox is skipped unless CxMargin is positive and CxSpace is set; then it
             // still reserves a slot.
@@ -669,7 +669,8 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
    void BtClick(object? sender, EventArgs e) {
       Action<MsgBoxA, object?, EventArgs>? dlg1 = this.Data == null ? null : this.Data.OnBtClick;
       if (dlg1 != null) { dlg1(this, sender, e); return; }
-      if (sender is Button bt) { if (bt.Tag is DialogResult dr) { this.DialogResult = dr; this.Close(); } }
+      // A modal form closes through DialogResult; a second Close() would pass a FormClosing that was cancelled.
+      if (sender is Button bt) { if (bt.Tag is DialogResult dr) { this.DialogResult = dr; if (!this.Modal) { this.Close(); } } }
    }
 
    /// <summary>
@@ -733,7 +734,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          if (this.ActiveControl == this.TbA && Util.ImeIsOn(this.TbA)) { break; }   // IME 入力中は閉じない
          // Without an OK result, the method returns and leaves the key unsuppressed.
          if (!Array.Exists(this.ResS, dr => dr == DialogResult.OK)) { return; }
-         this.DialogResult = DialogResult.OK; this.Close();
+         this.DialogResult = DialogResult.OK; if (!this.Modal) { this.Close(); }
          break;
        }
        case Keys.Escape: {   // DialogResult == Cancel のボタンがあれば Cancel で閉じる
