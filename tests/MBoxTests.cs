@@ -114,6 +114,8 @@ public class MBoxTests : DialogTest {
          Assert.Equal(mb.CxA.Top, mb.CxD.Top);
          Assert.True(mb.CxD.Left > mb.CxC.Left && mb.CxD.Right <= mb.ClientSize.Width);
          Assert.Equal(mb.ClientSize.Height, mb.PnButton.Bottom);
+         Assert.Equal(mb.PnButton.Width - mb.PbIcon.Left, mb.BtC.Right);
+         Assert.True(mb.BtB.Right < mb.BtC.Left);
          mb.BtB.PerformClick(); });
       Assert.Equal(DialogResult.OK, r);
    }
@@ -143,12 +145,15 @@ public class MBoxTests : DialogTest {
 
    [Fact]
    public void CxSpaceKeepsHiddenColumns() {
+      int col = 0;
       int Gap(bool space) {
          int g = 0;
-         this.Show(() => MBox(new MBData { MsgA = "m", CxAT = "a", CxCT = "c", CxMargin = 10, CxSpace = space }),
-            mb => { g = mb.CxC.Left - mb.CxA.Left; mb.Close(); });
+         this.Show(() => MBox(new MBData { MsgA = "m", CxAT = "a", CxCT = "a longer one", CxMargin = 10, CxSpace = space }),
+            mb => { g = mb.CxC.Left - mb.CxA.Left; col = mb.CxC.PreferredSize.Width + 10; mb.Close(); });
          return g; }
+      // With a positive CxMargin every column is as wide as the widest checkbox plus the margin.
       int packed = Gap(false);
+      Assert.Equal(col, packed);
       Assert.True(Gap(true) >= 2 * packed);
    }
 }
