@@ -10,8 +10,8 @@ using Xunit;
 using static Library.MsgBoxA;
 
 /// <summary>
-/// Base of the dialog tests. Show runs a call that opens a MsgBoxA and runs act on its Shown event;
-/// a dialog still open after a few seconds is closed, and the test fails. Dispose restores the
+/// Base of the dialog tests. Show runs a call that opens a MsgBoxA and runs act shortly after its
+/// Shown event; a dialog still open after a few seconds is closed, and the test fails. Dispose restores the
 /// statics the tests change and clears every dialog.
 /// </summary>
 public abstract class DialogTest : IDisposable {
@@ -55,7 +55,7 @@ public abstract class DialogTest : IDisposable {
 
    public void Dispose() {
       MBOnNew = null; MBShowAck = null; MBMnemonic = true; MBTitleDefault = null; MBIconDefault = MBIcon.Information;
-      MBPosDefault = MBPos.CenterScreen | MBPos.CenterOwner; MBTopMost = MBTopZ.Show; MBDrag = true; MBIconTitle = null;
+      MBPosDefault = MBPos.CenterScreen | MBPos.CenterOwner; MBTopMost = MBTopZ.Show; MBIconTitle = null;
       ClearResource();
    }
 }
