@@ -552,10 +552,9 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
             // A hidden checkbox is skipped unless CxMargin is positive and CxSpace is set; then it
             // still reserves a slot.
             if (!ei) { if (mgn <= 0 || !this.Data.CxSpace) { return; } }
-            // Left is set before the gap is added, so the gap mrgn2 falls between slots and never
-            // before the first.
-            eh.Left = this.LaMsgA.Left + wi1; if (wi1 != 0) { wi1 += mrgn2; }
-            // Example: CxWidth 70 and mrgn2 3 give two slots at 0 and 70, and the row ends at 70 +
+            // The gap mrgn2 is added before every slot but the first, so it falls between slots.
+            if (wi1 != 0) { wi1 += mrgn2; } eh.Left = this.LaMsgA.Left + wi1;
+            // Example: CxWidth 70 and mrgn2 3 give two slots at 0 and 73, and the row ends at 70 +
             // 3 + 70 = 143.
             wi1 += mgn < 0 ? eh.PreferredSize.Width - mgn : mgn == 0 ? eh.PreferredSize.Width : this.CxWidth; }
       }
@@ -715,9 +714,8 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
             try {
                Clipboard.SetText(s);
             } catch (Exception ex) {
-               // When DevEnv is set, a failed copy shows a message and skips the acknowledgement;
-               // otherwise it falls through to the acknowledgement.
-               if (DevEnv) { MBox(this, $"DEVENV{nameof(MsgBoxA_KeyUp)}(): {nameof(Clipboard.SetText)}() failed.\r\n" + ex.Message); break; } }
+               // A failed copy skips the acknowledgement; when DevEnv is set, it shows a message.
+               if (DevEnv) { MBox(this, $"DEVENV{nameof(MsgBoxA_KeyUp)}(): {nameof(Clipboard.SetText)}() failed.\r\n" + ex.Message); } break; }
             if (MBShowAck != null) { MBShowAck(this, "コピーしました。", null, false, ToolTipIcon.Info); }
             break;
          } else {
@@ -725,7 +723,8 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
             // MsgBoxText.
             this.CopyToClipboard(e.KeyData == (Keys.C | Keys.Shift | Keys.Control), out var s2);
             var msg = e.KeyData == (Keys.C | Keys.Shift | Keys.Control) ? "画像をコピーしました。" : "コピーしました。";
-            MBShowAck?.Invoke(this, msg, null, false, ToolTipIcon.Info);
+            // A failed copy shows its error instead of the acknowledgement.
+            MBShowAck?.Invoke(this, s2 ?? msg, null, false, s2 == null ? ToolTipIcon.Info : ToolTipIcon.Error);
          } break;
        }
        case Keys.Return: {   // DialogResult == OK のボタンがあれば OK で閉じる
@@ -813,20 +812,22 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          } }
       var ct1 = ChkboxText(this.CxA, this.CxB, this.CxC, this.CxD, this.CxAE, this.CxBE, this.CxCE, this.CxDE);
       var ct2 = ChkboxText(this.CxE, this.CxF, this.CxG, this.CxH, this.CxEE, this.CxFE, this.CxGE, this.CxHE);
-      // ct3 and ct4 are used only to measure the width.
+      var ct5 = ChkboxText(this.CxI, this.CxJ, this.CxK, this.CxL, this.CxIE, this.CxJE, this.CxKE, this.CxLE);
+      // ct3, ct4 and ct6 are used only to measure the width.
       cxL = true;
       var ct3 = ChkboxText(this.CxA, this.CxB, this.CxC, this.CxD, this.CxAE, this.CxBE, this.CxCE, this.CxDE);
       var ct4 = ChkboxText(this.CxE, this.CxF, this.CxG, this.CxH, this.CxEE, this.CxFE, this.CxGE, this.CxHE);
+      var ct6 = ChkboxText(this.CxI, this.CxJ, this.CxK, this.CxL, this.CxIE, this.CxJE, this.CxKE, this.CxLE);
       // 右寄せ
       var bt = ButtonText(); int btW = Util.StringWidth.Count(bt);
       var wMax = wiMax > 0 ? wiMax : (this.Data != null && this.Data.CopyWiMax > 0 ? this.Data.CopyWiMax : CopyWiMaxDef); // 80
       // wid is the widest part, capped at wMax. Example: a 30-column message and 20-column buttons
       // give wid 30, and the buttons get 10 leading spaces.
-      wid = Math.Min(wMax, Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(
+      wid = Math.Min(wMax, Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(Math.Max(
          Util.StringWidth.Count(tit), Util.StringWidth.MaxCount(m1)),
          Util.StringWidth.MaxCount(t1)), Util.StringWidth.MaxCount(m2)),
          Util.StringWidth.MaxCount(t2)), Util.StringWidth.MaxCount(m3)),
-         Util.StringWidth.MaxCount(ct3)), Util.StringWidth.MaxCount(ct4)), btW));
+         Util.StringWidth.MaxCount(ct3)), Util.StringWidth.MaxCount(ct4)), Util.StringWidth.MaxCount(ct6)), btW));
       var width = wid - btW; if (width > 0) { bt = new string(' ', width) + bt; }
       sep = new string('-', wid) + "\r\n";
       // 最終出力
@@ -836,9 +837,10 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
       AppendIf(m2);
       AppendIf(t2);
       AppendIf(m3);
-      // Concatenating only null parts gives "", which marks a row with no visible checkbox. Two
+      // Concatenating only null parts gives "", which marks a row with no visible checkbox. The
       // rows are joined by CRLF into one section.
-      bool ct13 = ct1 != "", ct24 = ct2 != ""; if (ct13 | ct24) { AppendIf(ct13 && ct24 ? ct1 + "\r\n" + ct2 : ct13 ? ct1 : ct2); }
+      bool ct13 = ct1 != "", ct24 = ct2 != ""; var cts = ct13 && ct24 ? ct1 + "\r\n" + ct2 : ct13 ? ct1 : ct2;
+      if (ct5 != "") { cts = cts == "" ? ct5 : cts + "\r\n" + ct5; } if (cts != "") { AppendIf(cts); }
       AppendIf(bt);
       return sb.ToString();
    }

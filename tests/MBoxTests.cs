@@ -149,9 +149,10 @@ public class MBoxTests : DialogTest {
       int Gap(bool space) {
          int g = 0;
          this.Show(() => MBox(new MBData { MsgA = "m", CxAT = "a", CxCT = "a longer one", CxMargin = 10, CxSpace = space }),
-            mb => { g = mb.CxC.Left - mb.CxA.Left; col = mb.CxC.PreferredSize.Width + 10; mb.Close(); });
+            mb => { g = mb.CxC.Left - mb.CxA.Left; col = mb.CxC.PreferredSize.Width + 10 + mb.LaMsgA.Margin.Left; mb.Close(); });
          return g; }
-      // With a positive CxMargin every column is as wide as the widest checkbox plus the margin.
+      // With a positive CxMargin every column is as wide as the widest checkbox plus the margin,
+      // and the label margin lies between two columns.
       int packed = Gap(false);
       Assert.Equal(col, packed);
       Assert.True(Gap(true) >= 2 * packed);
