@@ -838,9 +838,8 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
       AppendIf(t2);
       AppendIf(m3);
       // Concatenating only null parts gives "", which marks a row with no visible checkbox. The
-      // rows are joined by CRLF into one section.
-      bool ct13 = ct1 != "", ct24 = ct2 != ""; var cts = ct13 && ct24 ? ct1 + "\r\n" + ct2 : ct13 ? ct1 : ct2;
-      if (ct5 != "") { cts = cts == "" ? ct5 : cts + "\r\n" + ct5; } if (cts != "") { AppendIf(cts); }
+      // visible rows are joined by CRLF into one section.
+      var cts = string.Join("\r\n", Array.FindAll(new[] { ct1, ct2, ct5 }, ct => ct != "")); if (cts != "") { AppendIf(cts); }
       AppendIf(bt);
       return sb.ToString();
    }
