@@ -196,13 +196,13 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
    internal string MBMsgA { get => MBMsgA_!;
       // A null message hides its label and clears LaAE, which layout and copying read. The getter
       // returns the stored value, which may be null.
-      set { MBMsgA_ = value; LaMsgA.Text = value; bool ep = (LaMsgA.Visible = value != null); LaAE = ep; } }
+      set { MBMsgA_ = value; LaMsgA.Text = value; LaAE = LaMsgA.Visible = value != null; } }
    internal string? MBMsgB_;
    internal string MBMsgB { get => MBMsgB_!;
-      set { MBMsgB_ = value; LaMsgB.Text = value; bool ep = (LaMsgB.Visible = value != null); LaBE = ep; } }
+      set { MBMsgB_ = value; LaMsgB.Text = value; LaBE = LaMsgB.Visible = value != null; } }
    internal string? MBMsgC_;
    internal string MBMsgC { get => MBMsgC_!;
-      set { MBMsgC_ = value; LaMsgC.Text = value; bool ep = (LaMsgC.Visible = value != null); LaCE = ep; } }
+      set { MBMsgC_ = value; LaMsgC.Text = value; LaCE = LaMsgC.Visible = value != null; } }
    MBBtns Btns;
    string[] BtnsS;
    DialogResult[] ResS;
@@ -380,17 +380,17 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          if (bmp == null) { bmp = Util.ShStockIconBitmap(Siids[typeN]); }
          this.MBIconImage = bmp;
       }
-      bool PnBtE = this.Data == null || this.Data.PnBtn; this.PnButton.Visible = PnBtE; this.PnBtE = PnBtE;
+      this.PnButton.Visible = this.PnBtE = this.Data == null || this.Data.PnBtn;
       var len = this.BtnsS.Length;
       // Buttons fill from the right: BtC gets the last caption, BtB the second-last, BtA the
       // third-last. With 2 captions, BtA is hidden, BtB shows [0] and BtC shows [1].
-      if (PnBtE) {   // ボタン
+      if (this.PnBtE) {   // ボタン
          ap(this.BtA, 3, out this.BtAE);
          ap(this.BtB, 2, out this.BtBE);
          ap(this.BtC, 1, out this.BtCE);
          void ap(Button bt, int n, out bool bte) {
-            bool p1 = len >= n; bt.Visible = p1; bte = p1;
-            if (!p1) { return; }
+            bt.Visible = bte = len >= n;
+            if (!bte) { return; }
             var i2 = len - n;
             bt.Text = this.BtnsS[i2]; bt.Tag = this.ResS[i2]; }
       }
@@ -399,7 +399,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
       aq(this.TbB, this.TbBText, out this.TbBE);
       // A null text hides the control, while an empty string shows an empty box; InputText relies
       // on this by passing "" for null.
-      static void aq(Control ctr, string? txt, out bool ctrE) { bool p1 = txt != null; ctr.Text = txt; ctr.Visible = p1; ctrE = p1; }
+      static void aq(Control ctr, string? txt, out bool ctrE) { ctr.Text = txt; ctr.Visible = ctrE = txt != null; }
       // CheckBox
       if (this.Data != null) {
          // mgn is true when CxMargin is positive, the only case in which the uniform column width
@@ -856,7 +856,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
             // On closing, the text is stored into data before the test runs. A test returning
             // false on OK cancels the close; Cancel and Escape skip the test.
             mb.FormClosing += (sender, e) => {
-               var mb = (MsgBoxA)sender; var text = mb.TbA.Text; mb.Data.TBoxA = text;
+               var text = mb.TbA.Text; mb.Data.TBoxA = text;
                if (mb.DialogResult != DialogResult.OK || test == null || test(text, mb)) { return; }
                e.Cancel = true;
             };
