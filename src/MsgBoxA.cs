@@ -123,7 +123,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
    /// Cache indexed by the MBIcon value, shared by all dialogs and filled lazily in Load. It is
    /// disposed only in ClearResource.
    /// </summary>
-   static readonly Bitmap[] IconBmps = new Bitmap[6];
+   static readonly Bitmap[] IconBmps = new Bitmap[(int)MBIcon.Count];
    /// <summary>
    /// Indexed by the same MBIcon value as IconBmps. Slot 0 is never read because Load skips None.
    /// </summary>
@@ -685,7 +685,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          if (MBloMsgBox.Contains(dlg2)) { MBloMsgBox.Remove(dlg2); }
       }
       // Slots are set to null so that a later Load creates the bitmaps again.
-      for (int n = 0; n < 6; n++) {
+      for (int n = 0; n < IconBmps.Length; n++) {
          ref Bitmap bmp = ref IconBmps[n];
          if (bmp != null!) { bmp.Dispose(); bmp = null!; }
       }
