@@ -548,15 +548,15 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          Cx(this.CxI, this.CxIE); Cx(this.CxJ, this.CxJE); Cx(this.CxK, this.CxKE); Cx(this.CxL, this.CxLE);
          // The client must fit the widest of the three checkbox rows.
          width = Math.Max(width, this.LaMsgA.Left + Math.Max(wi1, Math.Max(wd1, wd2)) + mrgn1);
-         void Cx(CheckBox eh, bool ei) {
+         void Cx(CheckBox cx, bool cxE) {
             // A hidden checkbox is skipped unless CxMargin is positive and CxSpace is set; then it
             // still reserves a slot.
-            if (!ei) { if (mgn <= 0 || !this.Data.CxSpace) { return; } }
+            if (!cxE) { if (mgn <= 0 || !this.Data.CxSpace) { return; } }
             // The gap mrgn2 is added before every slot but the first, so it falls between slots.
-            if (wi1 != 0) { wi1 += mrgn2; } eh.Left = this.LaMsgA.Left + wi1;
+            if (wi1 != 0) { wi1 += mrgn2; } cx.Left = this.LaMsgA.Left + wi1;
             // Example: CxWidth 70 and mrgn2 3 give two slots at 0 and 73, and the row ends at 70 +
             // 3 + 70 = 143.
-            wi1 += mgn < 0 ? eh.PreferredSize.Width - mgn : mgn == 0 ? eh.PreferredSize.Width : this.CxWidth; }
+            wi1 += mgn < 0 ? cx.PreferredSize.Width - mgn : mgn == 0 ? cx.PreferredSize.Width : this.CxWidth; }
       }
       // The client width never exceeds the working area of the screen under the cursor.
       width = Math.Min(sWorkA.Width, width);
@@ -677,12 +677,12 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
    /// </summary>
    internal static void ClearResource() {
       while (MBloMsgBox.Count != 0) {
-         MsgBoxA dlg2 = MBloMsgBox[0];
-         dlg2.Close();
-         if (!dlg2.IsDisposed) { dlg2.Dispose(); }
+         MsgBoxA mbA = MBloMsgBox[0];
+         mbA.Close();
+         if (!mbA.IsDisposed) { mbA.Dispose(); }
          // FormClosed normally removes the dialog; the explicit Remove keeps the loop from
          // repeating on one whose closing did not.
-         if (MBloMsgBox.Contains(dlg2)) { MBloMsgBox.Remove(dlg2); }
+         if (MBloMsgBox.Contains(mbA)) { MBloMsgBox.Remove(mbA); }
       }
       // Slots are set to null so that a later Load creates the bitmaps again.
       for (int n = 0; n < IconBmps.Length; n++) {
@@ -781,7 +781,7 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
    string MsgBoxText(int wiMax = -1) {
       string? Txt(Control c, bool ce) => ce ? c.Text : null;
       // Buttons appear bracketed, with the mnemonic & removed.
-      string? BtTxt(Button ck, bool bte) { return bte ? "［" + ck.Text.Replace("&", "") + "］" : null; }
+      string? BtTxt(Button bt, bool bte) { return bte ? "［" + bt.Text.Replace("&", "") + "］" : null; }
       string sep;
       int wid;
       var sb = new StringBuilder();
@@ -793,10 +793,10 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
          this.PnBtE ? BtTxt(this.BtA, this.BtAE) + BtTxt(this.BtB, this.BtBE) + BtTxt(this.BtC, this.BtCE) : null;
       // Marks follow the check state. With cxL set, every box renders as unchecked, so the width
       // measurement does not depend on the state marks.
-      string? CxText(CheckBox cx, bool ex) { if (!ex) { return null; } string s1 = cx.Text + "  ";
+      string? CxText(CheckBox cx, bool cxE) { if (!cxE) { return null; } string s1 = cx.Text + "  ";
          return cxL ? "□ " + s1 : (cx.CheckState == CheckState.Checked ? "☑" : cx.CheckState == CheckState.Unchecked ? "□" : "▣") + " " + s1; }
-      string? ChkboxText(CheckBox ab, CheckBox cd, CheckBox ef, CheckBox gh, bool ea, bool eb, bool ec, bool ed) {
-         return CxText(ab, ea) + CxText(cd, eb) + CxText(ef, ec) + CxText(gh, ed); }
+      string? ChkboxText(CheckBox cx1, CheckBox cx2, CheckBox cx3, CheckBox cx4, bool e1, bool e2, bool e3, bool e4) {
+         return CxText(cx1, e1) + CxText(cx2, e2) + CxText(cx3, e3) + CxText(cx4, e4); }
       // Every section but the first is preceded by sep. Each source line is wrapped to wid display
       // columns.
       void AppendIf(string? s) { if (s == null) { return; } if (sb.Length != 0) { sb.Append(sep); }
