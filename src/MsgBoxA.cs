@@ -385,41 +385,41 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
       // Buttons fill from the right: BtC gets the last caption, BtB the second-last, BtA the
       // third-last. With 2 captions, BtA is hidden, BtB shows [0] and BtC shows [1].
       if (this.PnBtE) {   // ボタン
-         ap(this.BtA, 3, out this.BtAE);
-         ap(this.BtB, 2, out this.BtBE);
-         ap(this.BtC, 1, out this.BtCE);
-         void ap(Button bt, int n, out bool bte) {
+         SetBt(this.BtA, 3, out this.BtAE);
+         SetBt(this.BtB, 2, out this.BtBE);
+         SetBt(this.BtC, 1, out this.BtCE);
+         void SetBt(Button bt, int n, out bool bte) {
             bt.Visible = bte = len >= n;
             if (!bte) { return; }
             var i2 = len - n;
             bt.Text = this.BtnsS[i2]; bt.Tag = this.ResS[i2]; }
       }
       // Textbox
-      aq(this.TbA, this.TbAText, out this.TbAE);
-      aq(this.TbB, this.TbBText, out this.TbBE);
+      SetCtr(this.TbA, this.TbAText, out this.TbAE);
+      SetCtr(this.TbB, this.TbBText, out this.TbBE);
       // A null text hides the control, while an empty string shows an empty box; InputText relies
       // on this by passing "" for null.
-      static void aq(Control ctr, string? txt, out bool ctrE) { ctr.Text = txt; ctr.Visible = ctrE = txt != null; }
+      static void SetCtr(Control ctr, string? txt, out bool ctrE) { ctr.Text = txt; ctr.Visible = ctrE = txt != null; }
       // CheckBox
       if (this.Data != null) {
          // mgn is true when CxMargin is positive, the only case in which the uniform column width
          // CxWidth is computed.
          bool mgn = this.Data.CxMargin > 0;
-         ar(this.CxA, this.Data.CxAT, this.Data.CxAC, out this.CxAE);
-         ar(this.CxB, this.Data.CxBT, this.Data.CxBC, out this.CxBE);
-         ar(this.CxC, this.Data.CxCT, this.Data.CxCC, out this.CxCE);
-         ar(this.CxD, this.Data.CxDT, this.Data.CxDC, out this.CxDE);
-         ar(this.CxE, this.Data.CxET, this.Data.CxEC, out this.CxEE);
-         ar(this.CxF, this.Data.CxFT, this.Data.CxFC, out this.CxFE);
-         ar(this.CxG, this.Data.CxGT, this.Data.CxGC, out this.CxGE);
-         ar(this.CxH, this.Data.CxHT, this.Data.CxHC, out this.CxHE);
-         ar(this.CxI, this.Data.CxIT, this.Data.CxIC, out this.CxIE);
-         ar(this.CxJ, this.Data.CxJT, this.Data.CxJC, out this.CxJE);
-         ar(this.CxK, this.Data.CxKT, this.Data.CxKC, out this.CxKE);
-         ar(this.CxL, this.Data.CxLT, this.Data.CxLC, out this.CxLE);
+         SetCx(this.CxA, this.Data.CxAT, this.Data.CxAC, out this.CxAE);
+         SetCx(this.CxB, this.Data.CxBT, this.Data.CxBC, out this.CxBE);
+         SetCx(this.CxC, this.Data.CxCT, this.Data.CxCC, out this.CxCE);
+         SetCx(this.CxD, this.Data.CxDT, this.Data.CxDC, out this.CxDE);
+         SetCx(this.CxE, this.Data.CxET, this.Data.CxEC, out this.CxEE);
+         SetCx(this.CxF, this.Data.CxFT, this.Data.CxFC, out this.CxFE);
+         SetCx(this.CxG, this.Data.CxGT, this.Data.CxGC, out this.CxGE);
+         SetCx(this.CxH, this.Data.CxHT, this.Data.CxHC, out this.CxHE);
+         SetCx(this.CxI, this.Data.CxIT, this.Data.CxIC, out this.CxIE);
+         SetCx(this.CxJ, this.Data.CxJT, this.Data.CxJC, out this.CxJE);
+         SetCx(this.CxK, this.Data.CxKT, this.Data.CxKC, out this.CxKE);
+         SetCx(this.CxL, this.Data.CxLT, this.Data.CxLC, out this.CxLE);
          this.CxXE = this.CxAE || this.CxBE || this.CxCE || this.CxDE || this.CxEE || this.CxFE || this.CxGE || this.CxHE
             || this.CxIE || this.CxJE || this.CxKE || this.CxLE;
-         void ar(CheckBox cx, string? txt, bool ck, out bool ctrE) { aq(cx, txt, out ctrE); cx.Checked = ck;
+         void SetCx(CheckBox cx, string? txt, bool ck, out bool ctrE) { SetCtr(cx, txt, out ctrE); cx.Checked = ck;
             // CxWidth ends as the widest visible checkbox's preferred width plus CxMargin; every
             // checkbox column uses it.
             if (ctrE & mgn) { this.CxWidth = Math.Max(this.CxWidth, cx.PreferredSize.Width + this.Data.CxMargin); } }
@@ -565,11 +565,11 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
 
       // ラベル =========
       height = this.LaMsgA.Bottom;
-      // altu keeps the client area at least as tall as the icon when the messages are shorter.
-      int altu = height;
+      // minH keeps the client area at least as tall as the icon when the messages are shorter.
+      int minH = height;
       // LaMsgA is moved here from mrgn1/2 to mrgn2 past the icon. Every later control aligns to
       // this new Left.
-      if (imgE) { this.LaMsgA.Left = this.PbIcon.Right + mrgn2; altu = Math.Max(height, this.PbIcon.Bottom); }   // LaA は左余白
+      if (imgE) { this.LaMsgA.Left = this.PbIcon.Right + mrgn2; minH = Math.Max(height, this.PbIcon.Bottom); }   // LaA は左余白
       // Text boxes stretch to the client width minus the right margin, and height advances by
       // their preferred height.
       if (this.TbAE) { this.TbA.Left = this.LaMsgA.Left; this.TbA.Top = height + mrgn2; this.TbA.Width = width -
@@ -582,25 +582,25 @@ internal partial class MsgBoxA : System.Windows.Forms.Form {
       // Each checkbox row gets a shared top; the row's height is its tallest visible box, and a
       // row with no visible box adds nothing.
       if (this.CxXE) {
-         int top1 = height + vmrn; int hem = 0;
-         Ctr1(this.CxA); Ctr1(this.CxB); Ctr1(this.CxC); Ctr1(this.CxD);
-         if (hem != 0) { height += hem + mrgn2; top1 = height + vmrn; hem = 0; }
-         Ctr1(this.CxE); Ctr1(this.CxF); Ctr1(this.CxG); Ctr1(this.CxH);
-         if (hem != 0) { height += hem + mrgn2; top1 = height + vmrn; hem = 0; }
-         Ctr1(this.CxI); Ctr1(this.CxJ); Ctr1(this.CxK); Ctr1(this.CxL);
-         if (hem != 0) { height += hem + mrgn2; }
+         int top1 = height + vmrn; int rowH = 0;
+         CxTop(this.CxA); CxTop(this.CxB); CxTop(this.CxC); CxTop(this.CxD);
+         if (rowH != 0) { height += rowH + mrgn2; top1 = height + vmrn; rowH = 0; }
+         CxTop(this.CxE); CxTop(this.CxF); CxTop(this.CxG); CxTop(this.CxH);
+         if (rowH != 0) { height += rowH + mrgn2; top1 = height + vmrn; rowH = 0; }
+         CxTop(this.CxI); CxTop(this.CxJ); CxTop(this.CxK); CxTop(this.CxL);
+         if (rowH != 0) { height += rowH + mrgn2; }
          // Hidden checkboxes are skipped so they don't affect the row height; CxXE is always true
          // inside this block.
-         void Ctr1(Control ctr) { if (this.CxXE) {
+         void CxTop(Control ctr) { if (this.CxXE) {
             if (ctr == this.CxA ? !this.CxAE : ctr == this.CxB ? !this.CxBE : ctr == this.CxC ? !this.CxCE : ctr == this.CxD ? !this.CxDE :
                   ctr == this.CxE ? !this.CxEE : ctr == this.CxF ? !this.CxFE : ctr == this.CxG ? !this.CxGE : ctr == this.CxH ? !this.CxHE :
                   ctr == this.CxI ? !this.CxIE : ctr == this.CxJ ? !this.CxJE : ctr == this.CxK ? !this.CxKE : ctr == this.CxL ? !this.CxLE : false) { return; } } ctr.Top = top1;
-            hem = Math.Max(hem, ctr.PreferredSize.Height); }
+            rowH = Math.Max(rowH, ctr.PreferredSize.Height); }
       }
       // Adds the bottom margin and, when shown, the button panel docked at the bottom.
       height += mrgn1 + (this.PnBtE ? this.PnButton.Height : 0);
       // The height is at least the icon bottom and at most the working area height.
-      height = Math.Min(sWorkA.Height, Math.Max(altu, height));
+      height = Math.Min(sWorkA.Height, Math.Max(minH, height));
       this.ClientSize = new Size(width, height);   // ===== ClientSize =====
 
       this.ResumeLayout();
